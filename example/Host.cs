@@ -51,7 +51,7 @@ public static class Host {
 				Engine.joysticks = int.Parse(arg);
 				break;
 			case "wait":
-				for(float waited = 0f; waited < float.Parse(arg, CultureInfo.InvariantCulture) && !Engine.quit; waited += Time.deltaTime) {
+				for(int frames = (int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / Time.deltaTime); frames > 0 && !Engine.quit; frames--) {
 					Engine.Frame();
 				}
 				break;
