@@ -75,16 +75,16 @@ namespace UnityEngine {
 					Call(b, "Start");
 				}
 			}
-			Send("FixedUpdate");
+			Send(Behaviours(), "FixedUpdate");
 			Triggers();
-			Send("Update");
+			Send(Behaviours(), "Update");
 			foreach(Routine routine in routines.ToArray()) {
 				if(Live(routine.owner) && Time.time >= routine.resumeAt) {
 					Step(routine);
 				}
 			}
 			textFields.Clear();
-			Send("OnGUI");
+			Send(Behaviours(), "OnGUI");
 			typed = "";
 			wasHeld = new HashSet<string>(held);
 			Time.time += Time.deltaTime;
@@ -119,10 +119,10 @@ namespace UnityEngine {
 			return b && b.enabled && b.gameObject.activeInHierarchy;
 		}
 
-		static void Send(string message) {
-			foreach(MonoBehaviour b in Behaviours()) {
+		static void Send(List<MonoBehaviour> behaviours, string message, params object[] args) {
+			foreach(MonoBehaviour b in behaviours) {
 				if(b.started && Live(b)) {
-					Call(b, message);
+					Call(b, message, args);
 				}
 			}
 		}
@@ -169,16 +169,8 @@ namespace UnityEngine {
 			}
 			touching = now;
 			foreach((Collider a, Collider b) in entering) {
-				Message(a.gameObject, b);
-				Message(b.gameObject, a);
-			}
-		}
-
-		static void Message(GameObject target, Collider other) {
-			foreach(MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList()) {
-				if(b.started && Live(b)) {
-					Call(b, "OnTriggerEnter", other);
-				}
+				Send(a.gameObject.components.OfType<MonoBehaviour>().ToList(), "OnTriggerEnter", b);
+				Send(b.gameObject.components.OfType<MonoBehaviour>().ToList(), "OnTriggerEnter", a);
 			}
 		}
 
