@@ -48,6 +48,7 @@ public class BattleJobs : Session {
 	[Fact]
 	public void VikingRunsBuildsThrowsAndDefends() {
 		Battle(Game.Character.Viking, Game.Character.Pirate);
+		Tracker.StartSession();	// as the splash does before the menus
 		Character viking = Viking(1);
 		Vector3 spot = viking.transform.localPosition;
 		Run("axis Horizontal_gamestick_1 1", "wait 0.3", "axis Horizontal_gamestick_1 0", "wait 0.1");

@@ -12,9 +12,12 @@ public abstract class Session {
 	static readonly string data = Path.Combine(Path.GetTempPath(), "space-axe-tests-" + Guid.NewGuid());
 	protected StringWriter output;
 
+	static Session() {
+		Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+	}
+
 	// a new run of the game, as after a start of the program
 	protected void Play(string level, params string[] lines) {
-		Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
 		Console.SetOut(output = new StringWriter());
 		Game.platform = Game.Platform.GameStick;
 		Game.isPaused = false;
