@@ -40,10 +40,10 @@ public class Meteor : MonoBehaviour
 
 	public void OnTriggerEnter(Collider other) {
 		Planet planet = other.GetComponent<Planet>();
-		Character ship = other.GetComponent<Character>();
+		Character character = other.GetComponent<Character>();
 
-		if (ship) {
-			ship.Hit (damage, transform.position);
+		if (character) {
+			character.Hit (damage, transform.position);
 		} else if (planet) {
 			planet.Hit ();
 		} else {

@@ -74,10 +74,10 @@ public class Weapon : MonoBehaviour
 		
 		
 		Planet planet = other.GetComponent<Planet>();
-		Character ship = other.GetComponent<Character>();
+		Character character = other.GetComponent<Character>();
 		
-		if(ship) {
-			ship.Hit (damage, transform.position);
+		if(character) {
+			character.Hit (damage, transform.position);
 		} else if(planet) {
 			planet.Hit ();
 		}
