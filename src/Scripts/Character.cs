@@ -247,11 +247,11 @@ public class Character : MonoBehaviour {
 				break;
 			case State.Building:
 				float hz = 4;
-				int index2 = (int)(Time.time*hz) % build.Length;
+				int buildIndex = (int)(Time.time*hz) % build.Length;
 				int lastIndex = (int)((Time.time-Time.deltaTime)*hz) % build.Length;
-				if(index2 != lastIndex) {
+				if(buildIndex != lastIndex) {
 					int randomIndex = Random.Range(0, build.Length);
-					material.mainTexture = build[index2];
+					material.mainTexture = build[buildIndex];
 				}
 				break;
 			case State.Hit:
@@ -341,10 +341,10 @@ public class Character : MonoBehaviour {
 			//check if there's a winner
 			Character[] others = (Character[])FindObjectsOfType(typeof(Character));
 			Character winner = this;
-			foreach(Character begger in others) {
-				if(!begger.IsDead()) {	//if someone's still alive
+			foreach(Character other in others) {
+				if(!other.IsDead()) {	//if someone's still alive
 					if(winner == this) {	//and winner hasn't been changed in this loop
-						winner = begger;	//set winner
+						winner = other;	//set winner
 					} else {
 						winner = null;	//more than one person could be alive, dash the hopes of victory
 						break;
