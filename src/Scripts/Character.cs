@@ -137,8 +137,7 @@ public class Character : MonoBehaviour {
 				}
 
 				Vector3 axis = transform.localPosition + new Vector3(dir.x, 0f, dir.y);
-				float newAngle = Mathf.Atan2(-axis.z, axis.x);
-				angle = newAngle;
+				angle = Mathf.Atan2(-axis.z, axis.x);
 
 				Vector2 forwardDir = new Vector2(-transform.localPosition.z, transform.localPosition.x);
 				float dotVal = Vector2.Dot(forwardDir, new Vector2(axis.x, axis.z));
